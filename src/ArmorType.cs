@@ -1,0 +1,9 @@
+/// <summary>
+/// Unity stores enum fields as integers, so reordering members changes saved values.
+/// </summary>
+public enum ArmorType
+{
+    Head,
+    Torse,
+    Shield
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class toGame : MonoBehaviour {
+    float alpha;
+    Image im;
+
+	// Use this for initialization
+	void Start () {
+        im = GetComponent<Image>();
+	}
+    void OnEnable(){
+        Application.LoadLevel(1);
+    }
+	// Update is called once per frame
+	void Update () {
+        // Alpha rises 0.5 per second, so the screen is opaque after two seconds.
+        alpha += Time.deltaTime / 2;
+        im.color = new Color(0, 0, 0, alpha);
+	}
+}
