@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
@@ -89,6 +90,27 @@ public static class ArrayExtensions
         }
 
         return childs;
+    }
+
+    public static T RandomItem<T>(this List<T> list)
+    {
+        return list[UnityEngine.Random.Range(0, list.Count)];
+    }
+
+    public static T LastItem<T>(this List<T> list)
+    {
+        return list[list.Count - 1];
+    }
+
+    public static void CheckEmptyItems<T>(this List<T> list) where T : Object
+    {
+        for (int i = list.Count - 1; i >= 0; i--)
+        {
+            if (list[i] == null)
+            {
+                list.RemoveAt(i);
+            }
+        }
     }
 
 }

@@ -23,7 +23,7 @@ public class GameManager : MonoBehaviour
     public Text goldEarnedText;
 
     [Header("-----=Level=-----")]
-    public int gameMode = 0; // режим игры (сюжет или выживание)
+    public GameMode gameMode = GameMode.Quest; // режим игры (сюжет или выживание)
 
     public int levelCurrent; // текущий уровень
     public int levelMax; // количество максимально доступных пройденых уровней
