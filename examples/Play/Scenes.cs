@@ -95,6 +95,7 @@ public static class Scenes
         Press("btnBack", levels.transform, () => levels.SetActive(false), () => main.SetActive(true));
 
         var start = Press("btnStart", main.transform, manager.btnStart);
+        start.transform.position = new Vector3(3, 1, 0);
         var sound = Obj("btnSound", main.transform);
         manager.ImageSoundButton = sound.AddComponent<Image>();
         sound.AddComponent<Button>().onClick.AddListener(manager.btnSoundOnOff);
@@ -126,6 +127,10 @@ public static class Scenes
             .Select(name => new AudioClip(name, 1f)).ToArray();
         var prefabs = Obj("Prefabs", active: false).transform;
 
+        // The mission starts first, so that in survival the wave's title replaces its task's.
+        var mission = Obj("Mission").AddComponent<Mission>();
+        mission.generate = true;
+
         // The game's managers sit together: ShopManager and MissionManager find GameManager beside them.
         var managers = Obj("GameManager");
         var game = managers.AddComponent<GameManager>();
@@ -143,9 +148,6 @@ public static class Scenes
         shop.weaponsImage = new[] { "Sword", "Axe", "Hammer", "Katana" }.Select(n => new Sprite(n)).ToArray();
         missions.availableTasks = new[] { TaskType.Steal, TaskType.Rob, TaskType.KnockoutCustomer, TaskType.KillPolice, TaskType.Boss };
 
-        var mission = Obj("Mission").AddComponent<Mission>();
-        mission.generate = true;
-        mission.spawnGuards = new[] { Obj("GuardPost", null, 10, 10).transform };
         missions.currentMission = mission;
 
         // Spawn points: GamePointsManager fills its arrays from these children, skipping each first one.

@@ -84,7 +84,6 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None = 0,
         U = 117,
         LeftShift = 304
     }
