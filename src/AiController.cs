@@ -415,11 +415,6 @@ public class AiController : MonoBehaviour
     /// <param name="coll">Объект</param>
     void OnTriggerEnter(Collider coll)
     {
-        if (isPeaceful)
-        {
-            return;
-        }
-
         if (!isAlly)
         {
             if (coll.CompareTag("weapon"))

@@ -177,6 +177,7 @@ public class GameManager : MonoBehaviour
         ScoresOnCurrentLevel = 0; // очков у нас на начале уровня ноль
         levelCurrent = PlayerPrefs.GetInt("levelCurrent", 0); // текущий уровень получает свое значение из файла
 		levelCurrent = 1; // устанавливаем принудительно первый уровень
+        gameMode = (GameMode)PlayerPrefs.GetInt("mode", 0); // режим, выбранный в магазине (SelectMod)
     }
 
 

@@ -160,15 +160,15 @@ public class MenuManager : MonoBehaviour
     public void btnSoundOnOff() 
     {
         bool flag;
-        if (PlayerPrefs.GetInt("pause") == 0) // проверка на включение звука
+        if (PlayerPrefs.GetInt("sound") == 0) // проверка на включение звука
         {
-            PlayerPrefs.SetInt("pause", 1);
+            PlayerPrefs.SetInt("sound", 1);
            flag = true;
             ImageSoundButton.sprite = SoundEnabled; // звук активный
         }
         else
         {
-            PlayerPrefs.SetInt("pause", 0);
+            PlayerPrefs.SetInt("sound", 0);
             flag = false;
             ImageSoundButton.sprite = SoundDisabled; // звук не активный
         }

@@ -167,6 +167,8 @@ public class MissionManager : MonoBehaviour
 
     public void SaveMission()
     {
+        PlayerPrefs.SetInt("kills", needKill);
+        PlayerPrefs.SetInt("needRun", needRun ? 1 : 0);
     }
 
     public void ChangeTarget()

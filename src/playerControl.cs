@@ -381,7 +381,7 @@ public class playerControl : MonoBehaviour {
             animationsHelper.animator.SetInteger("attackId", currentWeapon.weaponClass);
     }
     /// <summary>
-    /// This overload neither activates the given weapon nor changes weaponID.
+    /// This overload shows the given weapon and makes it current, but does not change weaponID.
     /// </summary>
     public void ChangeWeapon(weaponInfo weapon)
     {
@@ -390,6 +390,7 @@ public class playerControl : MonoBehaviour {
             w.gameObject.SetActive(false);
         }
         currentWeapon.gameObject.SetActive(false);
+        weapon.gameObject.SetActive(true);
         currentWeapon = weapon;
 
         if (animationsHelper.animator != null)
