@@ -170,7 +170,7 @@ public static class Scenes
             Obj("WayPoint", null, x, z, "botWayPoint");
         Obj("RunawayPoint", null, 0, -16, "runawayPoint");
         Obj("Alarm", null, 0, -16).AddComponent<BoxCollider>().gameObject.AddComponent<Alarm>();
-        Obj("BotDestroyer", null, 0, 26).AddComponent<BoxCollider>().gameObject.AddComponent<BotDestroyer>();
+        Obj("BotDestroyer", null, 0, 40).AddComponent<BoxCollider>().gameObject.AddComponent<BotDestroyer>();
         foreach (var (name, x, z) in new[] { ("Treasure1", 6f, 6f), ("Treasure2", -6f, 6f), ("Treasure3", 0f, 9f) })
             Obj(name, null, x, z, "targetPos").AddComponent<BoxCollider>();
         Obj("ObstaclePoint1", null, 3, 3, "obstaclePoints");
@@ -292,7 +292,7 @@ public static class Scenes
         boss.isBoss = boss.isAgressive = true;
         var prisoner = bot("Prisoner", "enemy", 30, 20, 10);
         prisoner.isStanding = true;
-        var customer = bot("Customer", "peaceful", 20, 10, 0);
+        var customer = bot("Customer", "peaceful", 30, 10, 0);
         var cashier = bot("Cashier", "peaceful", 20, 40, 0);
         cashier.isStanding = true;
         gamePrefabs.enemies = new[] { enemy.gameObject, customer.gameObject };
@@ -327,10 +327,15 @@ public static class Scenes
         var model = Obj("HeroModel", hero.transform, tag: "weapon");
         player.model = model.AddComponent<SkinnedMeshRenderer>();
         player.model.material = player.dif;
-        model.AddComponent<Animation>().clip = new AnimationClip("idle");
+        var animation = model.AddComponent<Animation>();
+        animation.clip = new AnimationClip("idle");
+        animation.AddClip(new AnimationClip("walk", 1f, (0.25f, "FootStep"), (0.75f, "FootStep")), "walk");
+        animation.AddClip(new AnimationClip("run", 0.6f, (0.15f, "FootStep"), (0.45f, "FootStep")), "run");
         model.AddComponent<AnimationsHelper>().actions = new[]
         {
             new CharacterAction { name = "idle", animationName = "idle", interrupt = true, events = new AnimationEvent[0] },
+            new CharacterAction { name = "walk", animationName = "walk", interrupt = true, events = new AnimationEvent[0] },
+            new CharacterAction { name = "run", animationName = "run", interrupt = true, events = new AnimationEvent[0] },
             new CharacterAction { name = "isAttack", animationName = "attack", interrupt = true,
                 events = new[] { Event("setCilliderEnable", 0.2f), Event("setCilliderDisable", 0.5f), Event("endAttack", 0.6f) } }
         };

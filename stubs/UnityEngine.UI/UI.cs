@@ -18,14 +18,20 @@ namespace UnityEngine.UI
 
     public class Text : Graphic
     {
-        public string text = "";
+        private string m_Text = "";
         public TextAnchor alignment;
+
+        /// <summary>Null is kept as "", as Unity's Text does.</summary>
+        public string text { get { return m_Text; } set { m_Text = value ?? ""; } }
     }
 
     public class Image : Graphic
     {
         public Sprite sprite;
-        public float fillAmount = 1f;
+        private float m_FillAmount = 1f;
+
+        /// <summary>Kept within 0..1, as Unity's Image does.</summary>
+        public float fillAmount { get { return m_FillAmount; } set { m_FillAmount = Mathf.Clamp01(value); } }
     }
 
     public class Selectable : MonoBehaviour

@@ -24,7 +24,16 @@ namespace UnityEngine
 
     public class AnimationClip : Object
     {
-        public AnimationClip(string name) { this.name = name; }
+        public float length { get; }
+        /// <summary>Each event calls its function at its time into the clip.</summary>
+        public (float time, string functionName)[] events { get; }
+
+        public AnimationClip(string name, float length = 0f, params (float time, string functionName)[] events)
+        {
+            this.name = name;
+            this.length = length;
+            this.events = events;
+        }
     }
 
     public class AudioClip : Object
@@ -220,12 +229,15 @@ namespace UnityEngine
         public float speed = 1f;
     }
 
-    /// <summary>Legacy animation: the default clip plays from the start; Play and CrossFade switch clips.</summary>
+    /// <summary>Legacy animation: the default clip plays from the start; Play and CrossFade switch clips.
+    /// The playing clip loops, sending its events to its object as their times pass.</summary>
     public class Animation : Behaviour
     {
         public AnimationClip clip;
         [NonSerialized] private string playing;
+        [NonSerialized] private float time;
         private Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
+        private Dictionary<string, AnimationClip> clips = new Dictionary<string, AnimationClip>();
 
         private string Playing { get { return playing ?? clip?.name; } }
 
@@ -241,14 +253,37 @@ namespace UnityEngine
 
         public bool IsPlaying(string name) { return Playing == name; }
 
-        public void Play(string animation) { playing = animation; }
+        public void AddClip(AnimationClip clip, string newName) { clips[newName] = clip; }
 
-        public void CrossFade(string animation, float fadeLength) { playing = animation; }
+        public void Play(string animation) { Switch(animation); }
+
+        public void CrossFade(string animation, float fadeLength) { Switch(animation); }
 
         public void CrossFadeQueued(string animation, float fadeLength)
         {
             if (Playing == null)
                 playing = animation;
+        }
+
+        private void Switch(string animation)
+        {
+            if (Playing != animation)
+                time = 0f;
+            playing = animation;
+        }
+
+        internal void Advance(float deltaTime)
+        {
+            var name = Playing;
+            var current = name == null ? null : clips.TryGetValue(name, out var added) ? added : clip?.name == name ? clip : null;
+            if (!Running || current == null || current.length <= 0f)
+                return;
+            float from = time;
+            time += deltaTime * this[name].speed;
+            for (float loop = (float)Math.Floor(from / current.length) * current.length; loop < time; loop += current.length)
+                foreach (var evt in current.events)
+                    if (loop + evt.time > from && loop + evt.time <= time)
+                        gameObject.SendMessage(evt.functionName);
         }
     }
 

@@ -133,6 +133,12 @@ namespace UnityEngine
                     EngineLoop.Call(behaviour, methodName);
         }
 
+        public void SendMessage(string methodName)
+        {
+            foreach (var behaviour in components.OfType<MonoBehaviour>().ToArray())
+                EngineLoop.Call(behaviour, methodName);
+        }
+
         public static GameObject Find(string name)
         {
             return EngineLoop.objects.FirstOrDefault(go => go.name == name && go.activeInHierarchy);

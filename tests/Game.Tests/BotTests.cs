@@ -48,9 +48,10 @@ public class BotTests : EngineTest
     }
 
     [Fact]
-    public void CustomersWanderAndOneHitFleesPastTheAlarmWhichCallsAGuard()
+    public void CustomersWanderAndOneHitFleesPastTheAlarmWhichCallsAGuardAndASecondKnocksItOutForTheMission()
     {
-        Play("Game");
+        Play("Game", 11);
+        Assert.Equal(TaskType.KnockoutCustomer, Mission.Instance.tasks[0].type);
         var customers = Bots("Customer");
         var cashiers = Bots("Cashier");
         var before = customers.Select(c => c.transform.position).ToArray();
@@ -60,25 +61,17 @@ public class BotTests : EngineTest
         Assert.Equal(desks, cashiers.Select(c => c.transform.position));
 
         var customer = Beside(customers[0], 1f);
-        customer.healthCurrent = 100;
-        Do("click btnAttack", "wait 0.5");
+        Do("click btnAttack", "wait 0.7");
         Assert.True(customer.isAgressive);
         Assert.Equal("RunawayPoint", customer.runawayPoint.name);
 
         Do("wait 6");
         var guard = Assert.Single(MissionManager.Instance.calledPolice);
         Assert.True(guard.isAgressive);
-    }
+        Assert.Equal(0, Mission.Instance.currentTask);
 
-    [Fact]
-    public void AKnockedOutCustomerCountsForTheMission()
-    {
-        Play("Game", 11);
-        Assert.Equal(TaskType.KnockoutCustomer, Mission.Instance.tasks[0].type);
-        var customer = Beside(Bots("Customer")[0], 1f);
-
+        Hero.transform.position = customer.transform.position - new Vector3(1, 0, 0);
         Do("click btnAttack", "wait 0.5");
-
         Assert.True(customer.healthCurrent <= 0);
         Assert.Equal(1, Mission.Instance.currentTask);
         Assert.Equal(5, ShopManager.Instance.money);

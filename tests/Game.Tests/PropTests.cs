@@ -45,12 +45,14 @@ public class PropTests : EngineTest
         Assert.True(Named("GameManager").GetComponent<AudioSource>().isPlaying);
         Assert.False(GameManager.Instance.soundManager.isPlaying);
 
-        Do("call HeroModel attackCollider.FootStep");
+        Do("axis Horizontal 1", "wait 1");
         Assert.True(GameManager.Instance.soundManager.isPlaying);
+        Do("axis Horizontal 0", "wait 2");
+        Assert.False(GameManager.Instance.soundManager.isPlaying);
 
         var booth = Named("PoliceBooth");
         Assert.False(booth.GetComponent<AudioSource>().isPlaying);
-        Do("axis Horizontal -1", "wait 1.5", "axis Horizontal 0");
+        Do("axis Horizontal -1", "wait 2.5", "axis Horizontal 0");
         Assert.True(booth.GetComponent<AudioSource>().isPlaying);
         Assert.Null(booth.GetComponent<policeWC>());
         Assert.False(booth.GetComponent<BoxCollider>().enabled);
