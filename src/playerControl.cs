@@ -150,8 +150,10 @@ public class playerControl : MonoBehaviour {
             }
         } else if (targObj != null)  {
             // Clearing targObj makes this branch run once per theft.
+            // Survival's treasure points are only hidden, so a later hunt can show them again.
             targObj.SetActive(false);
-            Destroy(targObj, 0.1f);
+            if (GameManager.Instance.gameMode == GameMode.Quest)
+                Destroy(targObj, 0.1f);
             targObj = null;
             thieveObj.SetActive(false);
             isThieved = false;

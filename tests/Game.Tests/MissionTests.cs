@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -129,6 +130,28 @@ public class MissionTests : EngineTest
         Assert.Equal(2, prisoners());
         Assert.Equal("0/2", TextOf("MissionProgress"));
         Assert.Equal(0, Mission.Instance.currentTask);
+    }
+
+    [Fact]
+    public void ASurvivalTreasureStolenOnceShowsAgainWhenALaterHuntPicksIt()
+    {
+        PlayerPrefs.SetInt("mode", 1);
+        Play("Game");
+        var missions = MissionManager.Instance;
+        var stolen = new List<GameObject>();
+        for (int hunt = 0; hunt < 2; hunt++)
+        {
+            foreach (var prisoner in UnityEngine.Object.FindObjectsOfType<AiController>().Where(a => a.name == "Prisoner(Clone)" && a.enabled).ToArray())
+            {
+                Beside(prisoner).healthCurrent = 1;
+                Do("click btnAttack", "wait 0.8");
+            }
+            stolen.Add(Assert.Single(missions.surviveTargetObjs, t => t.activeSelf));
+            Hero.transform.position = stolen[hunt].transform.position;
+            Do("wait 3");
+            Assert.False(missions.needRun);
+        }
+        Assert.Same(stolen[0], stolen[1]);
     }
 
     [Fact]
