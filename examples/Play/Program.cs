@@ -48,6 +48,7 @@ public static class Host
         if (words.Length == 0)
             return;
         float number;
+        string rest = Rest(line);
         switch (words[0])
         {
             case "wait" when words.Length == 2 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out number):
@@ -63,18 +64,18 @@ public static class Host
                 UnityEngine.Random.InitState(seed);
                 return;
             case "click" when words.Length >= 2:
-                var button = GameObject.Find(Rest(line))?.GetComponent<Button>();
+                var button = GameObject.Find(rest)?.GetComponent<Button>();
                 if (button != null && button.enabled && button.interactable)
                     button.onClick.Invoke();
                 else
-                    Console.WriteLine("can't click " + Rest(line));
+                    Console.WriteLine("can't click " + rest);
                 return;
             case "call" when words.Length == 3 || words.Length == 4:
                 Call(words[1], words[2], words.Length == 4 ? words[3] : null);
                 return;
             case "find" when words.Length >= 2:
-                var found = Resources.FindObjectsOfTypeAll<GameObject>().FirstOrDefault(go => go.name == Rest(line));
-                Console.WriteLine(found == null ? Rest(line) + " not found"
+                var found = Resources.FindObjectsOfTypeAll<GameObject>().FirstOrDefault(go => go.name == rest);
+                Console.WriteLine(found == null ? rest + " not found"
                     : found.name + ": " + (found.activeInHierarchy ? "active" : "inactive") + " at " + found.transform.position);
                 return;
             case "show" when words.Length == 1:
@@ -88,7 +89,8 @@ public static class Host
     /// <summary>The line after its command word: a name may hold spaces ("Main Camera").</summary>
     private static string Rest(string line)
     {
-        return line.Trim().Substring(line.Trim().IndexOf(' ') + 1).Trim();
+        line = line.Trim();
+        return line.Substring(line.IndexOf(' ') + 1).Trim();
     }
 
     private static void Call(string objectName, string target, string argument)

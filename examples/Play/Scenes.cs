@@ -1,6 +1,7 @@
 // The three scenes, built in code as a designer lays them out in the editor: objects carrying the
 // game's scripts, buttons wired to their handlers, prefabs kept under an inactive container so that
-// no search finds them. Art is blank: sprites, materials and clips are only names (and lengths).
+// no search finds them. Art is blank: sprites, materials and clips are only names (and lengths and
+// events).
 // The floor is the y = 0 plane; the hero starts at the origin, exits lie east and west, treasure
 // north-east and north-west, enemies further north, customers, cashiers and the alarm south.
 using System;

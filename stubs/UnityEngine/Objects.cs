@@ -129,8 +129,7 @@ namespace UnityEngine
         public void BroadcastMessage(string methodName)
         {
             foreach (var go in Hierarchy(false).ToArray())
-                foreach (var behaviour in go.components.OfType<MonoBehaviour>().ToArray())
-                    EngineLoop.Call(behaviour, methodName);
+                go.SendMessage(methodName);
         }
 
         public void SendMessage(string methodName)
