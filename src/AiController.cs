@@ -256,7 +256,7 @@ public class AiController : MonoBehaviour
     /// </summary>
     void OnDestroy()
     {
-        if (!isStanding && BotSpawner.Instance != null)
+        if (!wasStanding && BotSpawner.Instance != null)
         {
             BotSpawner.Instance.RemoveBot(this);
         }
@@ -359,7 +359,7 @@ public class AiController : MonoBehaviour
                     }
                 }
             }
-            else
+            else if (animationsHelper.animator != null)
             {
                 animationsHelper.animator.SetFloat("Speed", agent.velocity.magnitude / agent.speed * 0.4f);
             }
@@ -478,6 +478,8 @@ public class AiController : MonoBehaviour
                 bloodPos = new Vector3(transform.position.x, transform.position.y + 1.25f, transform.position.z);
                 // Create blood from the blood prefab
                 GameObject bloodClone = Instantiate(blood, bloodPos, Quaternion.identity) as GameObject;
+                // Destroy blood after 5 seconds
+                Destroy(bloodClone, 5.0f);
 
                 healthCurrent -= coll.GetComponent<policeBaton>().Papa.damage;
                 if (healthCurrent <= 0f)
@@ -592,6 +594,11 @@ public class AiController : MonoBehaviour
     /// </summary>
     void CheckEvents()
     {
+        if (actions.attack == null || actions.attack.events == null || bA == null)
+        {
+            return;
+        }
+
         foreach (var evt in actions.attack.events)
         {
             if (evt != null && evt.go == null)

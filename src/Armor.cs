@@ -127,7 +127,7 @@ public class Armor : MonoBehaviour
 
 
         float armor = 0;
-        armor = PlayerPrefs.GetFloat("armorHealth" + armorIndex + "_" + (indexes.Count - 1), items[items.Length-1].armor);
+        armor = PlayerPrefs.GetFloat("armorHealth" + armorIndex + "_" + (indexes.Count - 1), CurrentItem.armor);
         CurrentItem.CurrentArmor = armor;
     }
 }

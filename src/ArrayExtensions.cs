@@ -82,7 +82,7 @@ public static class ArrayExtensions
 
     public static Transform[] Childs(this Transform transform)
     {
-        Transform[] childs = new Transform[transform.childCount - 1];
+        Transform[] childs = new Transform[Mathf.Max(0, transform.childCount - 1)];
 
         for (int i = 1; i < transform.childCount; i++)
         {

@@ -121,7 +121,10 @@ public class Breakable : MonoBehaviour
 
 
                 // Pieces go at 2.9 s, just before the main object at 3 s.
-                Destroy(childCol.gameObject, 2.9f); // чтобы не пыльнил так сильно
+                if (childCol.transform != transform)
+                {
+                    Destroy(childCol.gameObject, 2.9f); // чтобы не пыльнил так сильно
+                }
             }
 
             if (destroyMainObject)

@@ -43,7 +43,7 @@ public class LootDisplay : MonoBehaviour
 
     private IEnumerator ShowAddedMoneyCoroutine(int count)
     {
-        transform.position = startPos;
+        transform.localPosition = startPos;
         addedMoney.text = "+" + count;
         var color = Color.white;
         addedMoney.color = color;

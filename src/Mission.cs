@@ -109,14 +109,14 @@ public class Mission : MonoBehaviour
 
     private void Update()
     {
-        // During a Steal task, stealObj[0] is the current target. A destroyed entry is dropped, at
-        // most one per frame, and the arrow moves on to the next.
+        // During a Steal task, stealObj[0] is the current target. Destroyed entries at the front are
+        // dropped, and the arrow moves on to the next.
         if (currentTask < tasks.Length
             && tasks[currentTask].type == TaskType.Steal
             && stealObj.Count > 0)
         {
             // если первый объект украден, удаляем его из списка
-            if (stealObj[0] == null)
+            while (stealObj.Count > 0 && stealObj[0] == null)
             {
                 stealObj.RemoveAt(0);
             }

@@ -10,7 +10,7 @@ public class NotFinalVersionAddMoney : MonoBehaviour
 
     public void AddMoney(int count)
     {
-        PlayerPrefs.SetInt("money", count);
+        PlayerPrefs.SetInt("money", FindObjectOfType<ShopManager>().money + count);
         FindObjectOfType<ShopManager>().money += count;
     }
 

@@ -96,6 +96,7 @@ public class Task
 
         if (progress >= neededProgress)
         {
+            completed = true;
             Mission.Instance.NextTask();
         }
     }

@@ -9,13 +9,14 @@ public class toGame : MonoBehaviour {
 	void Start () {
         im = GetComponent<Image>();
 	}
-    void OnEnable(){
-        Application.LoadLevel(1);
-    }
 	// Update is called once per frame
 	void Update () {
-        // Alpha rises 0.5 per second, so the screen is opaque after two seconds.
+        // Alpha rises 0.5 per second, so the screen is opaque after two seconds, and then the game
+        // loads.
         alpha += Time.deltaTime / 2;
         im.color = new Color(0, 0, 0, alpha);
+        if (alpha >= 1) {
+            Application.LoadLevel(1);
+        }
 	}
 }

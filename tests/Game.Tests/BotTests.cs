@@ -78,6 +78,27 @@ public class BotTests : EngineTest
     }
 
     [Fact]
+    public void ACustomerWithALegacyAnimationWandersAndAGuardWithoutAnAttackPartStarts()
+    {
+        Play("Game");
+        var customer = GamePrefabs.Instance.enemies[1];
+        Object.Destroy(customer.GetComponent<Animator>());
+        customer.AddComponent<Animation>();
+        Object.Destroy(GamePrefabs.Instance.guards[0].GetComponentsInChildren<botAttack>(true)[0]);
+        Do("wait 0.1");
+        BotSpawner.Instance.maxBots++;
+
+        var walker = Object.Instantiate(customer).GetComponent<AiController>();
+        Object.Instantiate(GamePrefabs.Instance.guards[0]);
+        Do("wait 0.1");
+        var start = walker.transform.position;
+        Do("wait 1");
+
+        Assert.NotEqual(start, walker.transform.position);
+        Assert.DoesNotContain("Exception", Output);
+    }
+
+    [Fact]
     public void TheSpawnerFillsThePopulationByDifficultyAndSleepsFarBots()
     {
         PlayerPrefs.SetInt("difficulty", 2);

@@ -114,7 +114,10 @@ public class MenuTests : EngineTest
         Do("key U", "wait 0.1");
         Assert.Equal(3 * (1280f / 720f) / (4f / 3f), Named("btnStart").transform.position.x, 3);
 
-        Do("click btnQuickPlay", "wait 0.1");
+        Do("click btnQuickPlay", "wait 1");
+        Assert.Equal(0, Application.loadedLevel);
+        Assert.InRange(Named("Fade").GetComponent<Image>().color.a, 0.4f, 0.6f);
+        Do("wait 1.1");
         Assert.Equal(1, Application.loadedLevel);
     }
 }

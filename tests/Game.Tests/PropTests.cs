@@ -24,10 +24,11 @@ public class PropTests : EngineTest
     }
 
     [Fact]
-    public void ABreakableIgnoresHitsWithinAFifthOfASecond()
+    public void ABreakableIgnoresHitsWithinAFifthOfASecondAndCanKeepItsMainObject()
     {
         Play("Game");
         var crate = Named("Crate").GetComponent<Breakable>();
+        var piece = Named("CratePiece");
 
         crate.Health--;
         crate.Health--;
@@ -36,6 +37,13 @@ public class PropTests : EngineTest
         Do("wait 0.3");
         crate.Health--;
         Assert.Equal(1, crate.Health);
+
+        crate.destroyMainObject = false;
+        Do("wait 0.3");
+        crate.Health--;
+        Do("wait 3.5");
+        Assert.True(piece == null);
+        Assert.True(crate != null);
     }
 
     [Fact]
