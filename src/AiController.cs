@@ -220,11 +220,11 @@ public class AiController : MonoBehaviour
     {
         if (!isPeaceful)
         {
-            radarPoint = Instantiate(GamePrefabs.Instance.radarPointRed) as GameObject;
+            radarPoint = Instantiate(GamePrefabs.Instance.radarPointRed);
         }
         else
         {
-            radarPoint = Instantiate(GamePrefabs.Instance.radarPointYellow) as GameObject;
+            radarPoint = Instantiate(GamePrefabs.Instance.radarPointYellow);
         }
 
         bA = GetComponentInChildren<botAttack>();
@@ -242,7 +242,7 @@ public class AiController : MonoBehaviour
 
         if (models != null && models.Length > 0)
         {
-            var go = Instantiate(models.RandomItem()) as GameObject;
+            var go = Instantiate(models.RandomItem());
             go.transform.parent = transform;
             go.transform.localPosition = Vector3.zero;
             go.transform.localRotation = Quaternion.identity;

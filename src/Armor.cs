@@ -126,8 +126,7 @@ public class Armor : MonoBehaviour
         }
 
 
-        float armor = 0;
-        armor = PlayerPrefs.GetFloat("armorHealth" + armorIndex + "_" + (indexes.Count - 1), CurrentItem.armor);
+        float armor = PlayerPrefs.GetFloat("armorHealth" + armorIndex + "_" + (indexes.Count - 1), CurrentItem.armor);
         CurrentItem.CurrentArmor = armor;
     }
 }

@@ -78,7 +78,7 @@ public class Breakable : MonoBehaviour
 
         // взять все дочерние объекты, у которых есть коллайдеры
         // что бы разбить
-        var childrenCols = default(System.Collections.Generic.List<Collider>);
+        System.Collections.Generic.List<Collider> childrenCols;
         if (innerObjects != null && innerObjects.Length > 0)
         {
             childrenCols = new System.Collections.Generic.List<Collider>(innerObjects);

@@ -56,7 +56,7 @@ public class GameManager : MonoBehaviour
 
     public void ButtonNextLevel() // для перехода на следующий уровень
     {
-        Debug.Log(("<color=yellow><b>Уровень " + (PlayerPrefs.GetInt("levelCurrent") + 1).ToString() + " загружен</b></color>"));
+        Debug.Log("<color=yellow><b>Уровень " + (PlayerPrefs.GetInt("levelCurrent") + 1).ToString() + " загружен</b></color>");
         Time.timeScale = 1f;
         if (PlayerPrefs.GetInt("levelCurrent") < PlayerPrefs.GetInt("levelMax"))
         {

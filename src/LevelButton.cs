@@ -22,7 +22,7 @@ public class LevelButton : MonoBehaviour
 		// масштаб времени в единицу (идет течение времени игры), в одну строку 
         Time.timeScale = 1f; 
         PlayerPrefs.SetInt("levelCurrent", LevelNumber); // текущий уровень получается из номер уровня
-        Debug.Log(("<color=yellow><b>Уровень " + LevelNumber.ToString() + " загружен</b></color>")); // Пишем номер уровня
+        Debug.Log("<color=yellow><b>Уровень " + LevelNumber.ToString() + " загружен</b></color>"); // Пишем номер уровня
         Application.LoadLevel("Game"); // запускаем сцену
     }
 

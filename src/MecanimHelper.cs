@@ -100,11 +100,10 @@ public class MecanimHelper : MonoBehaviour {
 	IEnumerator ChangeAnimState(AnimToSet animToSet, float time)
 	{
 		yield return new WaitForSeconds (time);
-		AnimToSet anim = animToSet;
 		// The animator may have been destroyed during the wait; Unity's null check catches that.
-		if (anim.animator != null)
+		if (animToSet.animator != null)
 		{
-			anim.animator.SetBool (anim.name, anim.boolValue);
+			animToSet.animator.SetBool (animToSet.name, animToSet.boolValue);
 		}
 	}
 }

@@ -72,7 +72,7 @@ public class MenuManager : MonoBehaviour
 	// при нажатии на кнопку уровня
     public void btnLevel(int n)
     {
-        Debug.Log(("<color=yellow><b>Уровень " + n.ToString() + " загружен</b></color>")); // пишем в консоль окружения названия каждого уровня
+        Debug.Log("<color=yellow><b>Уровень " + n.ToString() + " загружен</b></color>"); // пишем в консоль окружения названия каждого уровня
         Time.timeScale = 1f; // масштаб времени
         PlayerPrefs.SetInt("levelCurrent", n); // запуск уровня
         TextLoadingLevel.SetActive(true); //анимация загрузки
@@ -135,7 +135,7 @@ public class MenuManager : MonoBehaviour
                 btnObject.name = "btnLevel" + i.ToString();
                 btnObject.GetComponent<LevelButton>().LevelNumber = i;
                 btnObject.GetComponent<LevelButton>().TextLevelNumber.text = i.ToString();
-                btnObject.transform.localScale = new Vector3(1, 1, 1);
+                btnObject.transform.localScale = Vector3.one;
                 LevelButtons[i - 1] = btnObject.GetComponent<LevelButton>(); // инициализируем
             }
 
@@ -143,7 +143,7 @@ public class MenuManager : MonoBehaviour
         } 
 
         // Загружаем параметры включения/выключения звука
-        CameraAudioListener.enabled = (PlayerPrefs.GetInt("sound") == 1) ? true : false;
+        CameraAudioListener.enabled = PlayerPrefs.GetInt("sound") == 1;
     }
 
     public void LoadLevelButtons()

@@ -25,12 +25,12 @@ public static class VectorExtensions
 
 	public static Vector3 XY(this Vector3 vec)
 	{
-		return new Vector3 (vec.x, vec.y, 0);;
+		return new Vector3 (vec.x, vec.y, 0);
 	}
 
 	public static Vector3 XZ(this Vector3 vec)
 	{
-		return new Vector3 (vec.x, 0, vec.z);;
+		return new Vector3 (vec.x, 0, vec.z);
 	}
 
 	public static Vector3 YZ(this Vector3 vec)
@@ -51,7 +51,7 @@ public static class VectorExtensions
 	
 	public static Vector3 Y(this Vector3 vec, Vector3 replacement)
 	{
-		return new Vector3 (replacement.x, vec.y, replacement.z);;
+		return new Vector3 (replacement.x, vec.y, replacement.z);
 	}
 	
 	public static Vector3 Z(this Vector3 vec, Vector3 replacement)
@@ -62,12 +62,12 @@ public static class VectorExtensions
 
 	public static Vector3 XY(this Vector3 vec, Vector3 replacement)
 	{
-		return new Vector3 (vec.x, vec.y, replacement.z); ;
+		return new Vector3 (vec.x, vec.y, replacement.z);
 	}
 	
 	public static Vector3 XZ(this Vector3 vec, Vector3 replacement)
 	{
-		return new Vector3 (vec.x, replacement.y, vec.z);;
+		return new Vector3 (vec.x, replacement.y, vec.z);
 	}
 	
 	public static Vector3 YZ(this Vector3 vec, Vector3 replacement)
@@ -88,7 +88,6 @@ public static class VectorExtensions
 	/// </summary>
 	public static Vector3 RandomVector()
 	{
-		Vector3 vec = new Vector3 (Random.value, Random.value, Random.value);
-		return vec;
+		return new Vector3 (Random.value, Random.value, Random.value);
 	}
 }

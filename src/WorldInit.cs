@@ -14,7 +14,7 @@ public class WorldInit : MonoBehaviour
 		{
 			if (prefabs[i] != null)
 			{
-				GameObject go = Instantiate (prefabs[i]);
+				Instantiate (prefabs[i]);
 			}
 		}
 
