@@ -6,7 +6,7 @@ using UnityEngine.UI;
 #region Обвертки для классов
 
 /// <summary>
-/// Эта бутылка содержит действия
+/// Этот контейнер содержит действия
 /// </summary>
 [System.Serializable]
 public class ActionsContainer
@@ -132,7 +132,7 @@ public class AiController : MonoBehaviour
     #region Приватные переменные
 
     /// <summary>
-    /// Был бы бот в живых или нет
+    /// Умер ли бот
     /// </summary>
     private bool died;
     /// <summary>

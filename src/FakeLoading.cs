@@ -9,7 +9,7 @@ public class FakeLoading : MonoBehaviour
 	private float percent;
     private float time;
     private float speed;
-    private float fs;
+    private float speedTimer;
 
     void Awake()
     {
@@ -18,11 +18,11 @@ public class FakeLoading : MonoBehaviour
     
     void Update() // меняем скорость загрузки через случайные промежутки времени
     {
-        fs += Time.deltaTime * Random.Range(0.25f, 1.5f);
-        if (fs > 1f)
+        speedTimer += Time.deltaTime * Random.Range(0.25f, 1.5f);
+        if (speedTimer > 1f)
         {
             speed = Random.Range(0.1f, 3f); //ставим любое рандомное число
-            fs = 0f;
+            speedTimer = 0f;
         }
         
         time += Time.deltaTime * speed;

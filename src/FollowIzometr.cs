@@ -4,14 +4,14 @@ public class FollowIzometr : MonoBehaviour
 {
     public Transform transformtomove;
     public Vector3 follow;
-    private Transform otkl;
+    private Transform cachedTransform;
     public float height;
     public float distance;
     public float widht;
 
     void Start()
     {
-        otkl = transform;
+        cachedTransform = transform;
     }
 
     /// <summary>

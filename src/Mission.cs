@@ -147,7 +147,7 @@ public class Mission : MonoBehaviour
 
         // если есть задание босса
         bool isBossTask = false;
-        int v = 0;
+        int neededGuards = 0;
         // Все промежуточные задания
         for (int i = 0; i < taskCount - 1; i++)
         {
@@ -168,14 +168,14 @@ public class Mission : MonoBehaviour
                 isBossTask = true;
             }
 
-            // Middle tasks get sqrt(difficulty) truncated, so difficulty 5 gives 2. v is written
-            // by each Task and passed on to the next one.
-            tasks[i] = new Task(type, (int)Mathf.Sqrt(difficulty), out v, v);
+            // Middle tasks get sqrt(difficulty) truncated, so difficulty 5 gives 2. neededGuards is
+            // written by each Task and passed on to the next one.
+            tasks[i] = new Task(type, (int)Mathf.Sqrt(difficulty), out neededGuards, neededGuards);
             lastType = type;
         }
 
         // последнее задание всегда выход
-        tasks[tasks.Length - 1] = new Task(TaskType.Leave, difficulty, out v, v);
+        tasks[tasks.Length - 1] = new Task(TaskType.Leave, difficulty, out neededGuards, neededGuards);
 
         var _doorsToLock = GameObject.FindObjectsOfType<Doors>();
 

@@ -6,22 +6,22 @@ public class ShowHide : MonoBehaviour
     public GameObject btn1;
     public GameObject btn2;
 
-    private bool b = false;
+    private bool anyMenuShown = false;
     private int i = 0;
 
     // Update is called once per frame
     void Update()
     {
-        b = false;
+        anyMenuShown = false;
         foreach (GameObject g in menu)
         {
             if (g.activeSelf)
             {
-                b = true;
+                anyMenuShown = true;
             } 
         }
 
-        if (b)
+        if (anyMenuShown)
         {
             if (!btn1.activeSelf)
                 btn1.SetActive(true);
