@@ -5,11 +5,6 @@ using Xunit;
 
 public class BotTests : EngineTest
 {
-    private static AiController[] Bots(string prefab)
-    {
-        return Object.FindObjectsOfType<AiController>().Where(a => a.name == prefab + "(Clone)").ToArray();
-    }
-
     [Fact]
     public void BlowsHurtAnEnemyAndKillItForAReward()
     {

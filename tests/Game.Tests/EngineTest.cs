@@ -72,6 +72,12 @@ public abstract class EngineTest : IDisposable
         return Named(name).GetComponent<UnityEngine.UI.Text>().text;
     }
 
+    /// <summary>The bots made from that prefab.</summary>
+    protected static AiController[] Bots(string prefab)
+    {
+        return UnityEngine.Object.FindObjectsOfType<AiController>().Where(a => a.name == prefab + "(Clone)").ToArray();
+    }
+
     /// <summary>Puts the object beside the hero, dx units east of it.</summary>
     protected static T Beside<T>(T component, float dx = 1.5f) where T : Component
     {

@@ -5,11 +5,6 @@ using Xunit;
 
 public class HeroTests : EngineTest
 {
-    private static AiController FirstEnemy()
-    {
-        return Object.FindObjectsOfType<AiController>().First(a => a.name == "Enemy(Clone)");
-    }
-
     [Fact]
     public void TheHeroWalksWithTheStickAndTheCamerasFollow()
     {
@@ -30,7 +25,7 @@ public class HeroTests : EngineTest
     {
         PlayerPrefs.SetInt("smoke", 1);
         Play("Game");
-        Beside(FirstEnemy());
+        Beside(Bots("Enemy")[0]);
 
         Do("click btnSmoke", "wait 3");
         Assert.True(Hero.isImmunity);
@@ -115,7 +110,7 @@ public class HeroTests : EngineTest
         PlayerPrefs.SetInt("difficulty", 3);
         Play("Game");
         Hero.healthCurrent = 5;
-        Beside(FirstEnemy());
+        Beside(Bots("Enemy")[0]);
 
         Do("wait 3");
         Assert.True(Named("PopupLose").activeSelf);

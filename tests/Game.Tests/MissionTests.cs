@@ -13,7 +13,7 @@ public class MissionTests : EngineTest
         Assert.Equal(new[] { TaskType.KillPolice, TaskType.Leave }, Mission.Instance.tasks.Select(t => t.type));
         Assert.Equal("Kill 1 monsters", TextOf("MissionName"));
         Assert.Equal("0/1", TextOf("MissionProgress"));
-        var enemy = Beside(UnityEngine.Object.FindObjectsOfType<AiController>().First(a => a.name == "Enemy(Clone)"));
+        var enemy = Beside(Bots("Enemy")[0]);
         enemy.healthCurrent = 1;
 
         Do("click btnAttack", "wait 0.5");
@@ -110,10 +110,10 @@ public class MissionTests : EngineTest
         PlayerPrefs.SetInt("mode", 1);
         Play("Game");
         var missions = MissionManager.Instance;
-        Func<int> prisoners = () => UnityEngine.Object.FindObjectsOfType<AiController>().Count(a => a.name == "Prisoner(Clone)" && a.enabled);
+        Func<int> prisoners = () => Bots("Prisoner").Count(a => a.enabled);
         Assert.Equal("FIND AND KILL YAKUZA:", TextOf("MissionName"));
         Assert.Equal(1, prisoners());
-        var prisoner = Beside(UnityEngine.Object.FindObjectsOfType<AiController>().First(a => a.name == "Prisoner(Clone)"));
+        var prisoner = Beside(Bots("Prisoner")[0]);
         prisoner.healthCurrent = 1;
 
         Do("click btnAttack", "wait 0.5");
@@ -141,7 +141,7 @@ public class MissionTests : EngineTest
         var stolen = new List<GameObject>();
         for (int hunt = 0; hunt < 2; hunt++)
         {
-            foreach (var prisoner in UnityEngine.Object.FindObjectsOfType<AiController>().Where(a => a.name == "Prisoner(Clone)" && a.enabled).ToArray())
+            foreach (var prisoner in Bots("Prisoner").Where(a => a.enabled).ToArray())
             {
                 Beside(prisoner).healthCurrent = 1;
                 Do("click btnAttack", "wait 0.8");

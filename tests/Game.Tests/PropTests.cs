@@ -129,7 +129,7 @@ public class PropTests : EngineTest
         Assert.Equal(25, ShopManager.Instance.money);
         Assert.False(dummy.GetComponent<CapsuleCollider>().enabled);
 
-        var enemy = UnityEngine.Object.FindObjectsOfType<AiController>().First(a => a.name == "Enemy(Clone)");
+        var enemy = Bots("Enemy")[0];
         enemy.transform.position = Named("BotDestroyer").transform.position;
         Do("wait 0.1");
         Assert.True(enemy == null);
