@@ -10,8 +10,9 @@ public class NotFinalVersionAddMoney : MonoBehaviour
 
     public void AddMoney(int count)
     {
-        PlayerPrefs.SetInt("money", FindObjectOfType<ShopManager>().money + count);
-        FindObjectOfType<ShopManager>().money += count;
+        ShopManager shop = FindObjectOfType<ShopManager>();
+        shop.money += count;
+        PlayerPrefs.SetInt("money", shop.money);
     }
 
     void Update()
